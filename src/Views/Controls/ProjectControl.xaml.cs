@@ -130,8 +130,8 @@ namespace windows_podutility.Views.Controls
         public static readonly DependencyProperty InformationTextVerticalAlignmentProperty = DependencyProperty.Register("InformationTextVerticalAlignment", typeof(VerticalAlignment), typeof(ProjectControl), new PropertyMetadata(VerticalAlignment.Top));
         public static readonly DependencyProperty InformationTextHorizontalAlignmentProperty = DependencyProperty.Register("InformationTextHorizontalAlignment", typeof(HorizontalAlignment), typeof(ProjectControl), new PropertyMetadata(HorizontalAlignment.Left));
         public static readonly DependencyProperty InformationImageSourceProperty = DependencyProperty.Register("InformationImageSource", typeof(ImageSource), typeof(ProjectControl), new PropertyMetadata(null));
-        public static readonly DependencyProperty InformationImageHeightProperty = DependencyProperty.Register("InformationImageHeight", typeof(Double), typeof(ProjectControl), new PropertyMetadata(null));
-        public static readonly DependencyProperty InformationImageWidthProperty = DependencyProperty.Register("InformationImageWidth", typeof(Double), typeof(ProjectControl), new PropertyMetadata(null));
+        public static readonly DependencyProperty InformationImageHeightProperty = DependencyProperty.Register("InformationImageHeight", typeof(Double), typeof(ProjectControl), new PropertyMetadata(Double.NaN));
+        public static readonly DependencyProperty InformationImageWidthProperty = DependencyProperty.Register("InformationImageWidth", typeof(Double), typeof(ProjectControl), new PropertyMetadata(Double.NaN));
 
         // Button
         public static readonly DependencyProperty ButtonVisibilityProperty = DependencyProperty.Register("ButtonVisibility", typeof(Visibility), typeof(ProjectControl), new PropertyMetadata(Visibility.Visible));
