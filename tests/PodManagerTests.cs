@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.IO.Ports;
+using Newtonsoft.Json;
+using windows_podutility.Classes;
+using Xunit;
+
+namespace windows_podutility.Tests
+{
+    public class PodManagerTests
+    {
+        private static readonly string[] StandIn = { "--version", "1.0.0.200", "--model", "POD-X", "--mac", "AA:BB:CC:DD:EE:FF", "--serial", "SN-OLD" };
+
+        [Fact]
+        public void GetPodsInfo_ReadsThePodThatAnswers_AndSkipsAnEmptyName()
+        {
+            using var standIn = new StandInPod(StandIn);
+
+            PodManager.GetPodsInfo(new List<string> { "", standIn.HostPath });
+
+            var pod = Assert.Single(PodManager.Pods);
+            Assert.Equal("SN-OLD", pod.SerialPortNumber);
+            Assert.Equal("POD-X", pod.Model);
+            Assert.Equal("1.0.0.200", pod.Version);
+            Assert.Equal("AA:BB:CC:DD:EE:FF", pod.Mac);
+            Assert.Equal(standIn.HostPath, pod.SerialPort.PortName);
+        }
+
+        [Fact]
+        public void GetPodsInfo_GivesNoPod_WhereNothingAnswers()
+        {
+            using var silent = new StandInPod(null);
+
+            PodManager.GetPodsInfo(new List<string> { silent.HostPath });
+
+            Assert.Empty(PodManager.Pods);
+        }
+
+        [Fact]
+        public void SetSerialName_ThenUpdatePodInfo_HoldsTheNewSerialNumber()
+        {
+            using var standIn = new StandInPod(StandIn);
+            PodManager.GetPodsInfo(new List<string> { standIn.HostPath }, false);
+            var port = PodManager.Pods[0].SerialPort;
+
+            var response = PodManager.FastResponse(port, PodCommand.SetSerialName, out _, 2000, "#{\"SerialNum\": " + JsonConvert.ToString("SN-NEW") + "}");
+
+            Assert.Equal(PodCommand.SetSerialName_Success, PodFunc.GetEnumValueFromInt(response.Code));
+            Assert.True(PodManager.UpdatePodInfo(port));
+            Assert.Equal("SN-NEW", PodManager.Pods[0].SerialPortNumber);
+            Assert.False(PodManager.UpdatePodInfo(new SerialPort(standIn.HostPath)));
+        }
+
+        [Fact]
+        public void GetResponse_And_FastResponse_ReturnThePodsReply()
+        {
+            using var standIn = new StandInPod(StandIn);
+            var port = new SerialPort(standIn.HostPath);
+
+            var model = PodManager.GetResponse(port, new PodManager.Request((short)PodCommand.GetFWModel));
+            Assert.Equal((short)PodCommand.GetFWModel_Success, model.Code);
+            Assert.Equal("POD-X", (string)model.Content["RK_MODEL"]);
+
+            var mac = PodManager._FastResponse(port, PodCommand.GetMacAddr).Result;
+            Assert.Equal((short)PodCommand.GetMacAddr_Success, mac.Code);
+            Assert.Equal("AA:BB:CC:DD:EE:FF", (string)mac.Content["MAC_ADDR"]);
+
+            var unknown = PodManager.FastResponse(new SerialPort(standIn.HostPath), PodCommand.GetADB, out _);
+            Assert.Equal(PodCommand.GetADB_Fail, PodFunc.GetEnumValueFromInt(unknown.Code));
+        }
+
+        [Fact]
+        public void FastResponse_WithoutReadCallBack_DoesNotWaitForTheReply()
+        {
+            using var silent = new StandInPod(null);
+            using var port = new SerialPort(silent.HostPath);
+
+            var response = PodManager.FastResponse(port, PodCommand.Reboot, out double taskTime, 2000, "", NeedReadCallBack: false);
+
+            Assert.Null(response);
+            Assert.True(taskTime < 1000, $"took {taskTime} ms");
+        }
+    }
+}
