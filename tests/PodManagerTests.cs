@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO.Ports;
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 using windows_podutility.Classes;
 using Xunit;
@@ -51,7 +52,7 @@ namespace windows_podutility.Tests
         }
 
         [Fact]
-        public void GetResponse_And_FastResponse_ReturnThePodsReply()
+        public async Task GetResponse_And_FastResponse_ReturnThePodsReply()
         {
             using var standIn = new StandInPod(StandIn);
             var port = new SerialPort(standIn.HostPath);
@@ -60,7 +61,7 @@ namespace windows_podutility.Tests
             Assert.Equal((short)PodCommand.GetFWModel_Success, model.Code);
             Assert.Equal("POD-X", (string)model.Content["RK_MODEL"]);
 
-            var mac = PodManager._FastResponse(port, PodCommand.GetMacAddr).Result;
+            var mac = await PodManager._FastResponse(port, PodCommand.GetMacAddr);
             Assert.Equal((short)PodCommand.GetMacAddr_Success, mac.Code);
             Assert.Equal("AA:BB:CC:DD:EE:FF", (string)mac.Content["MAC_ADDR"]);
 

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Text;
+using System.Threading.Tasks;
 using windows_podutility.Classes;
 using Xunit;
 
@@ -10,7 +11,7 @@ namespace windows_podutility.Tests
         private const string OtaList = "[{\"Brand\": \"B\", \"Model\": \"POD-X\", \"Version\": \"1.0.0.200\", \"FileName\": \"ota.zip\", \"Checksum\": \"abc\", \"Url\": \"http://127.0.0.1/ota.zip\"}]";
 
         [Fact]
-        public void GetOtaInformation_ReadsTheServedList()
+        public async Task GetOtaInformation_ReadsTheServedList()
         {
             using var server = new LocalHttpServer(request => (200, Encoding.UTF8.GetBytes(OtaList)));
 
@@ -18,16 +19,16 @@ namespace windows_podutility.Tests
             Assert.Equal(("POD-X", "1.0.0.200", "ota.zip"), (ota.Model, ota.Version, ota.FileName));
             Assert.Equal("http://127.0.0.1/ota.zip", ota.Url.ToString());
 
-            var otaAsync = Assert.Single(PodVersionManager.GetOtaInformationAsync(server.Url).Result);
+            var otaAsync = Assert.Single(await PodVersionManager.GetOtaInformationAsync(server.Url));
             Assert.Equal("abc", otaAsync.Checksum);
         }
 
         [Fact]
-        public void GetOtaInformationAsync_GivesNull_OnAnErrorStatus()
+        public async Task GetOtaInformationAsync_GivesNull_OnAnErrorStatus()
         {
             using var server = new LocalHttpServer(request => (500, Encoding.UTF8.GetBytes(OtaList)));
 
-            Assert.Null(PodVersionManager.GetOtaInformationAsync(server.Url).Result);
+            Assert.Null(await PodVersionManager.GetOtaInformationAsync(server.Url));
         }
 
         [Fact]
