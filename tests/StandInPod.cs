@@ -3,10 +3,11 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Threading;
+using windows_podutility.Classes;
 
 namespace windows_podutility.Tests
 {
-    /// <summary>A socat pseudo-terminal pair; with a serial number, the pod stand-in answers on its device end.</summary>
+    /// <summary>A socat pseudo-terminal pair; unless its arguments are null, the pod stand-in answers on its device end.</summary>
     public sealed class StandInPod : IDisposable
     {
         private readonly Process socat;
@@ -38,7 +39,8 @@ namespace windows_podutility.Tests
             port.Open();
             for (int i = 0; i < 50 && port.BytesToRead == 0; i++)
             {
-                port.Write(new byte[] { 0x35, 0x08 }, 0, 2);
+                var request = PodManager.Request.RequestToBytes(new PodManager.Request((short)PodCommand.GetSerialName));
+                port.Write(request, 0, request.Length);
                 Thread.Sleep(200);
             }
             Thread.Sleep(200);
