@@ -70,6 +70,21 @@ namespace windows_podutility.Tests
         }
 
         [Fact]
+        public async Task A_ReplyThatArrivesInPieces_IsReadWhole()
+        {
+            using var standIn = new StandInPod("--serial", "SN-SLOW", "--byte-delay", "5");
+
+            PodManager.GetPodsInfo(new List<string> { standIn.HostPath }, false);
+            Assert.Equal("SN-SLOW", Assert.Single(PodManager.Pods).SerialPortNumber);
+            Assert.True(PodManager.UpdatePodInfo(PodManager.Pods[0].SerialPort));
+
+            var mac = PodManager.GetResponse(new SerialPort(standIn.HostPath), new PodManager.Request((short)PodCommand.GetMacAddr));
+            Assert.Equal("00:11:22:33:44:55", (string)mac.Content["MAC_ADDR"]);
+            var model = await PodManager._FastResponse(new SerialPort(standIn.HostPath), PodCommand.GetFWModel);
+            Assert.Equal("POD-1", (string)model.Content["RK_MODEL"]);
+        }
+
+        [Fact]
         public void FastResponse_WithoutReadCallBack_DoesNotWaitForTheReply()
         {
             using var silent = new StandInPod(null);

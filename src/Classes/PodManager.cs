@@ -180,16 +180,16 @@ namespace windows_podutility.Classes
                             byte[] bytesRead = new byte[] { };
                             while ((DateTime.Now - dtStart).TotalMilliseconds <= 2000)
                             {
-                                if (bytesRead.Any())
-                                    break;
                                 Thread.Sleep(16);
                                 try
                                 {
                                     if (serialPort.BytesToRead > 0)
                                     {
-                                        bytesRead = new byte[serialPort.BytesToRead];
-                                        serialPort.Read(bytesRead, 0, bytesRead.Length);
+                                        var readBuffer = new byte[serialPort.BytesToRead];
+                                        bytesRead = bytesRead.Concat(readBuffer.Take(serialPort.Read(readBuffer, 0, readBuffer.Length))).ToArray();
                                     }
+                                    else if (bytesRead.Any())
+                                        break;// 分段回傳值已收完
                                 }
                                 catch (System.Exception exRead)
                                 {
@@ -247,16 +247,16 @@ namespace windows_podutility.Classes
                                 // 延長等待時間到 20 秒 (解決 Pod 投影關閉需時較久的問題)
                                 while ((DateTime.Now - dtStart).TotalMilliseconds <= 20000)
                                 {
-                                    if (bytesRead.Any())
-                                        break;
                                     Thread.Sleep(16);
                                     try
                                     {
                                         if (serialPort.BytesToRead > 0)
                                         {
-                                            bytesRead = new byte[serialPort.BytesToRead];
-                                            serialPort.Read(bytesRead, 0, bytesRead.Length);
+                                            var readBuffer = new byte[serialPort.BytesToRead];
+                                            bytesRead = bytesRead.Concat(readBuffer.Take(serialPort.Read(readBuffer, 0, readBuffer.Length))).ToArray();
                                         }
+                                        else if (bytesRead.Any())
+                                            break;// 分段回傳值已收完
                                     }
                                     catch (System.Exception exRead)
                                     {
@@ -721,16 +721,16 @@ namespace windows_podutility.Classes
                                     byte[] bytesRead = new byte[] { };
                                     while ((DateTime.Now - dtStart).TotalMilliseconds <= 2000)
                                     {
-                                        if (bytesRead.Any())
-                                            break;
                                         Thread.Sleep(16);
                                         try
                                         {
                                             if (serialPort.BytesToRead > 0)
                                             {
-                                                bytesRead = new byte[serialPort.BytesToRead];
-                                                serialPort.Read(bytesRead, 0, bytesRead.Length);
+                                                var readBuffer = new byte[serialPort.BytesToRead];
+                                                bytesRead = bytesRead.Concat(readBuffer.Take(serialPort.Read(readBuffer, 0, readBuffer.Length))).ToArray();
                                             }
+                                            else if (bytesRead.Any())
+                                                break;// 分段回傳值已收完
                                         }
                                         catch (System.Exception exRead)
                                         {
@@ -784,16 +784,16 @@ namespace windows_podutility.Classes
                                     byte[] bytesRead = new byte[] { };
                                     while ((DateTime.Now - dtStart).TotalMilliseconds <= 20000)
                                     {
-                                        if (bytesRead.Any())
-                                            break;
                                         Thread.Sleep(16);
                                         try
                                         {
                                             if (serialPort.BytesToRead > 0)
                                             {
-                                                bytesRead = new byte[serialPort.BytesToRead];
-                                                serialPort.Read(bytesRead, 0, bytesRead.Length);
+                                                var readBuffer = new byte[serialPort.BytesToRead];
+                                                bytesRead = bytesRead.Concat(readBuffer.Take(serialPort.Read(readBuffer, 0, readBuffer.Length))).ToArray();
                                             }
+                                            else if (bytesRead.Any())
+                                                break;// 分段回傳值已收完
                                         }
                                         catch (System.Exception exRead)
                                         {
@@ -857,8 +857,6 @@ namespace windows_podutility.Classes
                 var bRead = new byte[] { };
                 while (millisecondsTimeoutPerSleep <= millisecondsTimeout)
                 {
-                    if (bRead.Any())
-                        break;
                     Thread.Sleep(sleepTimePer);
                     if (!serialPort.IsOpen)
                     {
@@ -866,8 +864,10 @@ namespace windows_podutility.Classes
                         serialPort.ReadExisting();
                     }
 
-                    bRead = new byte[serialPort.BytesToRead];
-                    serialPort.Read(bRead, 0, bRead.Length);
+                    var readBuffer = new byte[serialPort.BytesToRead];
+                    if (!readBuffer.Any() && bRead.Any())
+                        break;// 分段回傳值已收完
+                    bRead = bRead.Concat(readBuffer.Take(serialPort.Read(readBuffer, 0, readBuffer.Length))).ToArray();
 
                     millisecondsTimeoutPerSleep += sleepTimePer;
                 }
@@ -923,21 +923,21 @@ namespace windows_podutility.Classes
 
                         if (bytesToRead > 0)
                         {
-                            bytesRead = new byte[bytesToRead];
+                            var readBuffer = new byte[bytesToRead];
 
                             try
                             {
-                                int bytesReadCount = await stream.ReadAsync(bytesRead, 0, bytesRead.Length, ct);
-                                if (bytesReadCount > 0)
-                                {
-                                    break; // 退出循环，停止读取
-                                }
+                                int bytesReadCount = await stream.ReadAsync(readBuffer, 0, readBuffer.Length, ct);
+                                bytesRead = bytesRead.Concat(readBuffer.Take(bytesReadCount)).ToArray();
                             }
                             catch (Exception ex)
                             {
                                 logger.Info($"An error occurred: {ex.Message}\r\n{ex.StackTrace}");
                             }
-                            continue;
+                        }
+                        else if (bytesRead.Any())
+                        {
+                            break; // 分段回傳值已收完，退出循环，停止读取
                         }
 
                         await Task.Delay(16); // 短暂延迟，避免CPU过度占用
@@ -1033,8 +1033,6 @@ namespace windows_podutility.Classes
                 byte[] bytesRead = new byte[] { };
                 while ((DateTime.Now - dt).TotalMilliseconds <= millisecondsTimeout)
                 {
-                    if (bytesRead.Any())
-                        break;
                     Thread.Sleep(16);
                     try
                     {
@@ -1043,8 +1041,10 @@ namespace windows_podutility.Classes
                             serialPort.Open();
                             serialPort.ReadExisting();// 清除殘餘
                         }
-                        bytesRead = new byte[serialPort.BytesToRead];
-                        serialPort.Read(bytesRead, 0, bytesRead.Length);
+                        var readBuffer = new byte[serialPort.BytesToRead];
+                        if (!readBuffer.Any() && bytesRead.Any())
+                            break;// 分段回傳值已收完
+                        bytesRead = bytesRead.Concat(readBuffer.Take(serialPort.Read(readBuffer, 0, readBuffer.Length))).ToArray();
                     }
                     catch (Exception ex)
                     {

@@ -2,8 +2,9 @@
 // It opens the serial port path it is given (one end of a socat pseudo-terminal pair) and
 // answers PodManager's protocol: a request is a 2-byte little-endian command code, then
 // optional ASCII content; a reply is the 2-byte code of the answer, then #-wrapped JSON.
+// With --byte-delay MS the reply goes out one byte at a time, MS ms apart, as on a slow line.
 //
-//   dotnet run --project stubs/PodStandIn -- /tmp/pod-device [--version V] [--model M] [--mac A] [--serial S]
+//   dotnet run --project stubs/PodStandIn -- /tmp/pod-device [--version V] [--model M] [--mac A] [--serial S] [--byte-delay MS]
 using System.IO.Ports;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -14,6 +15,7 @@ var pod = new Dictionary<string, string>
     ["--model"] = "POD-1",
     ["--mac"] = "00:11:22:33:44:55",
     ["--serial"] = "SN0001",
+    ["--byte-delay"] = "0",
 };
 string portName = null;
 for (int i = 0; i < args.Length; i++)
@@ -35,7 +37,15 @@ while (true)
     short code = BitConverter.ToInt16(buffer, 0);
     var (replyCode, reply) = Answer(code, Encoding.ASCII.GetString(buffer, 2, count - 2));
     byte[] bytes = BitConverter.GetBytes(replyCode).Concat(Encoding.ASCII.GetBytes("#" + reply.ToJsonString() + "#")).ToArray();
-    port.Write(bytes, 0, bytes.Length);
+    int byteDelay = int.Parse(pod["--byte-delay"]);
+    if (byteDelay == 0)
+        port.Write(bytes, 0, bytes.Length);
+    else
+        foreach (byte b in bytes)
+        {
+            port.Write(new[] { b }, 0, 1);
+            Thread.Sleep(byteDelay);
+        }
 }
 
 (short, JsonObject) Answer(short code, string content)
