@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text;
 using windows_podutility.Classes;
 using Xunit;
@@ -22,6 +23,7 @@ namespace windows_podutility.Tests
             Assert.Equal("secret", StationManager.Stations[0].psk);
             Assert.Equal("wpa2psk/aes", StationManager.Stations[0].wifisec);
             Assert.False(StationManager.IsManual);
+            Assert.Null(ServicePointManager.ServerCertificateValidationCallback);
         }
 
         [Fact]

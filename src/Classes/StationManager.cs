@@ -39,9 +39,8 @@ namespace windows_podutility.Classes
         public static Response GetResponse(string ip, string api, long millisecondsTimeout = 5000)
         {
             logger.Info("Start communicate with station: " + ip + ", " + api);
-            ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => true;
             Response response = null;
-            using (var httpClient = new HttpClient())
+            using (var httpClient = new HttpClient(new HttpClientHandler { ServerCertificateCustomValidationCallback = (sender, certificate, chain, sslPolicyErrors) => true }))
             {
                 try
                 {
