@@ -459,5 +459,13 @@ namespace windows_podutility.Views.Controls
             }
             IsPasswordVisible = !IsPasswordVisible;
         }
+
+        private void PwdHiddenTextControl_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            if (!IsPasswordVisible.Value)
+            {
+                SetValue(InformationTextProperty, PwdHiddenTextControl.Password);
+            }
+        }
     }
 }
