@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO.Ports;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 using Newtonsoft.Json;
 using windows_podutility.Classes;
@@ -141,8 +142,8 @@ namespace windows_podutility.Views.Pages
                                             podInputBoxItemTextBlockControl.Dispatcher.Invoke(() =>
                                             {
                                                 podInputBoxItemTextBlockControl.SloganText = Application.Current.Resources["InputBoxWindowChangeSerialNumber_Success"] as string;
-                                                Thread.Sleep(2000);
                                             });
+                                            Thread.Sleep(2000);
                                             e.Result = (string)response.Content["SerialNum"];
                                             break;
                                         }                                        
@@ -155,6 +156,15 @@ namespace windows_podutility.Views.Pages
                                 }
                                 (sender as BackgroundWorker).ReportProgress(i);
                                 Thread.Sleep(2000);
+                            }
+                            if (e.Result == null)
+                            {
+                                podInputBoxItemTextBlockControl.Dispatcher.Invoke(() =>
+                                {
+                                    podInputBoxItemTextBlockControl.SloganText = Application.Current.Resources["InputBoxWindowChangeSerialNumber_Fail"] as string;
+                                    podInputBoxItemTextBlockControl.IsSucceeded = false;
+                                });
+                                e.Cancel = true;
                             }
                             break;
                         }
@@ -232,7 +242,7 @@ namespace windows_podutility.Views.Pages
             });
         }
 
-        private void SetSerialNumberWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        private async void SetSerialNumberWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             (sender as BackgroundWorker).Dispose();
             podInputBoxItemButtonControlLeft.ButtonIsEnabled = true;
@@ -245,8 +255,13 @@ namespace windows_podutility.Views.Pages
             if (e.Error != null)
             {
                 logger.Error($"SetSerialNumber error: {e.Error.Message}");
+                podInputBoxItemTextBlockControl.Dispatcher.Invoke(() =>
+                {
+                    podInputBoxItemTextBlockControl.SloganText = Application.Current.Resources["InputBoxWindowChangeSerialNumber_Fail"] as string;
+                    podInputBoxItemTextBlockControl.IsSucceeded = false;
+                });
             }
-            else
+            else if (e.Cancelled == false)
             {
                 if (CurPod == null)
                 {
@@ -266,7 +281,7 @@ namespace windows_podutility.Views.Pages
                             podInputBoxItemTextBlockControl.IsSucceeded = true;
                         });
                         IsOKPressed = true;
-                        Thread.Sleep(3000);
+                        await Task.Delay(3000);
                         Close();
                     }
                     else
