@@ -476,7 +476,7 @@ namespace windows_podutility.Classes
                     if(managementBaseObject != null)
                     {
                         managementBaseObject.GetPropertyValue("Name");
-                        if (managementBaseObject.GetPropertyValue("Name").ToString().Contains(portName))
+                        if (Regex.IsMatch(managementBaseObject.GetPropertyValue("Name").ToString(), Regex.Escape(portName) + @"\b"))
                         {
                             if ((((string[])managementBaseObject.GetPropertyValue("HardwareID")).Any(p => podVIDPIDs.Any(i => p.Contains(i))) == false))
                             {
@@ -517,7 +517,7 @@ namespace windows_podutility.Classes
             {
                 try
                 {
-                    if (managementBaseObject.GetPropertyValue("Name").ToString().Contains(portName))
+                    if (Regex.IsMatch(managementBaseObject.GetPropertyValue("Name").ToString(), Regex.Escape(portName) + @"\b"))
                     {
                         if ((((string[])managementBaseObject.GetPropertyValue("HardwareID")).Any(p => p.Contains(podVIDPID)) == false))
                         {
@@ -662,8 +662,9 @@ namespace windows_podutility.Classes
             Pods = new List<Pod>();
             if (ports.Length != 0)
             {
-                var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_SerialPort");
-                foreach (ManagementObject managementObject in searcher.Get())
+                using (var searcher = new ManagementObjectSearcher("SELECT * FROM Win32_SerialPort"))
+                using (var managementObjects = searcher.Get())
+                foreach (ManagementObject managementObject in managementObjects)
                 {
                     if (CheckWin32_SerialPort(managementObject, out string portName))
                     {
@@ -878,6 +879,7 @@ namespace windows_podutility.Classes
             catch (Exception ex)
             {
                 logger.Error($"Exception communication with pod: {ex.Message}");
+                serialPort.Close();
             }
             logger.Info("End communicate with pod");
             return response;
@@ -889,7 +891,7 @@ namespace windows_podutility.Classes
             Request request = new Request((short)requestEnum, content);
             string sLog = $"[PodManager][FastResponse]{serialPort.PortName},{request.Code}";
             if (request.Content != string.Empty)
-                sLog = $"{sLog},{request.Code}";
+                sLog = $"{sLog},{request.Content}";
 
             Response response = null;
             try
@@ -913,6 +915,7 @@ namespace windows_podutility.Classes
                 DateTime dt = DateTime.Now;
                 byte[] bytesRead = new byte[] { };
 
+                using (tokenSource)
                 using (var stream = serialPort.BaseStream)
                 {
                     DateTime readStartTime = DateTime.Now; // 记录开始读取的时间
@@ -966,6 +969,7 @@ namespace windows_podutility.Classes
             {
                 sLog = $"{sLog}\r\nException:{ex.Message}";
                 logger.Error($"{ex.Message}\r\n{ex.StackTrace}");
+                serialPort.Close();
             }
             logger.Info(sLog);
 
@@ -987,7 +991,7 @@ namespace windows_podutility.Classes
             Request request = new Request((short)requestEnum, content);
             string sLog = $"[PodManager][FastResponse]{serialPort.PortName},{request.Code}";
             if (request.Content != string.Empty)
-                sLog = $"{sLog},{request.Code}";
+                sLog = $"{sLog},{request.Content}";
 
             Response response = null;
             try
@@ -1072,6 +1076,7 @@ namespace windows_podutility.Classes
             {
                 sLog = $"{sLog}\r\nException:{ex.Message}";
                 logger.Error($"{ex.Message}\r\n{ex.StackTrace}");
+                serialPort.Close();
             }
             logger.Info(sLog);
             taskTime = (DateTime.Now - startTime).TotalMilliseconds;
