@@ -39,7 +39,7 @@ namespace windows_podutility.Classes
                 try
                 {
                     using (var hashAlgorithm = HashAlgorithm.Create(hashAlgorithmName))
-                    using (var fs = new FileStream(filePath, FileMode.Open))
+                    using (var fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                     {
                         checksum = BitConverter.ToString(hashAlgorithm.ComputeHash(fs)).Replace("-", string.Empty).ToLower();
                     }

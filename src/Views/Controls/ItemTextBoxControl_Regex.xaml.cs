@@ -617,7 +617,7 @@ namespace windows_podutility.Views.Controls
                         {
                             blnCheck = true;
                         }
-                        else if (Regex.IsMatch(tempText, @"^[0-9.]+$"))
+                        else if (Regex.IsMatch(tempText, @"^[0-9.]+$") && tempText.Split('.').Length <= 4)
                         {
                             foreach (string i in tempText.Split('.'))
                             {
