@@ -29,6 +29,7 @@ for (int i = 0; i < args.Length; i++)
 using var port = new SerialPort(portName);
 port.Open();
 var buffer = new byte[4096];
+int byteDelay = int.Parse(pod["--byte-delay"]);
 while (true)
 {
     int count = port.Read(buffer, 0, buffer.Length);
@@ -37,7 +38,6 @@ while (true)
     short code = BitConverter.ToInt16(buffer, 0);
     var (replyCode, reply) = Answer(code, Encoding.ASCII.GetString(buffer, 2, count - 2));
     byte[] bytes = BitConverter.GetBytes(replyCode).Concat(Encoding.ASCII.GetBytes("#" + reply.ToJsonString() + "#")).ToArray();
-    int byteDelay = int.Parse(pod["--byte-delay"]);
     if (byteDelay == 0)
         port.Write(bytes, 0, bytes.Length);
     else
