@@ -17,7 +17,7 @@ namespace windows_podutility
             LanguageManager.SwitchLanguage(LanguageManager.Languages[Settings.Default.LanguageSelectIndex].LanguageValue);
             ThemeManager.SwitchTheme(ThemeManager.Themes[Settings.Default.ThemeSelectIndex].ThemeValue);
             PodManager.Initialize();
-            new InputBoxWindow(PodManager.Pods.FirstOrDefault()?.SerialPortNumber ?? "").Show();
+            new InputBoxWindow(PodManager.Pods.FirstOrDefault()?.SerialNumber ?? "").Show();
         }
     }
 }

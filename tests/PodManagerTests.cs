@@ -19,7 +19,7 @@ namespace windows_podutility.Tests
             PodManager.GetPodsInfo(new List<string> { "", standIn.HostPath });
 
             var pod = Assert.Single(PodManager.Pods);
-            Assert.Equal("SN-OLD", pod.SerialPortNumber);
+            Assert.Equal("SN-OLD", pod.SerialNumber);
             Assert.Equal("POD-X", pod.Model);
             Assert.Equal("1.0.0.200", pod.Version);
             Assert.Equal("AA:BB:CC:DD:EE:FF", pod.Mac);
@@ -47,7 +47,7 @@ namespace windows_podutility.Tests
 
             Assert.Equal(PodCommand.SetSerialName_Success, PodFunc.GetEnumValueFromInt(response.Code));
             Assert.True(PodManager.UpdatePodInfo(port));
-            Assert.Equal("SN-NEW", PodManager.Pods[0].SerialPortNumber);
+            Assert.Equal("SN-NEW", PodManager.Pods[0].SerialNumber);
             Assert.False(PodManager.UpdatePodInfo(new SerialPort(standIn.HostPath)));
         }
 
@@ -75,7 +75,7 @@ namespace windows_podutility.Tests
             using var standIn = new StandInPod("--serial", "SN-SLOW", "--byte-delay", "5");
 
             PodManager.GetPodsInfo(new List<string> { standIn.HostPath }, false);
-            Assert.Equal("SN-SLOW", Assert.Single(PodManager.Pods).SerialPortNumber);
+            Assert.Equal("SN-SLOW", Assert.Single(PodManager.Pods).SerialNumber);
             Assert.True(PodManager.UpdatePodInfo(PodManager.Pods[0].SerialPort));
 
             var mac = PodManager.GetResponse(new SerialPort(standIn.HostPath), new PodManager.Request((short)PodCommand.GetMacAddr));

@@ -4,10 +4,10 @@ namespace windows_podutility.Classes
 {
     public class Pod
     {
-        public Pod(SerialPort serialPort, string serialPortNumber, string model, string version, string mac)
+        public Pod(SerialPort serialPort, string serialNumber, string model, string version, string mac)
         {
             SerialPort = serialPort;
-            SerialPortNumber = serialPortNumber;
+            SerialNumber = serialNumber;
             Model = model;
             Version = version;
             Mac = mac;
@@ -23,7 +23,7 @@ namespace windows_podutility.Classes
 
         public SerialPort SerialPort { get; set; }
 
-        public string SerialPortNumber { get; set; }
+        public string SerialNumber { get; set; }
 
         public string Version { get; set; }
     }

@@ -90,7 +90,7 @@ namespace windows_podutility.Views.Pages
         private void SetSerialNumberWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             string targetSN = (string)e.Argument;
-            logger.Info("Old SN " + CurPod.SerialPortNumber);
+            logger.Info("Old SN " + CurPod.SerialNumber);
             logger.Info("Target SN " + targetSN);
 
             var payload = "#{\"SerialNum\": " + JsonConvert.ToString(targetSN) + "}";
