@@ -7,7 +7,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
-using static windows_podutility.Classes.PodManager;
 
 namespace windows_podutility.Classes
 {
@@ -96,7 +95,7 @@ namespace windows_podutility.Classes
                     {
                         try
                         {
-                            short code = (short)-1;
+                            short code = -1;
                             dynamic ascii = System.Text.Encoding.ASCII.GetString(bytesRead);
                             var read = System.Text.Encoding.ASCII.GetString(bytesRead);
                             response = new Response(code, ascii, read);
@@ -122,8 +121,7 @@ namespace windows_podutility.Classes
             logger.Info("----------Start GetPodsInfo");
             Pods = new List<Pod>();
 
-            string[] portNames = ports.ToArray();
-            foreach (var portName in portNames)
+            foreach (var portName in ports)
             {
                 if (string.IsNullOrWhiteSpace(portName))
                 {
@@ -173,7 +171,6 @@ namespace windows_podutility.Classes
                         List<bool> results = new List<bool>();
                         foreach (PodCommand pc in podCommands)
                         {
-                            var content = string.Empty;
                             var buffersend = Request.RequestToBytes(new Request((short)pc, null));
                             serialPort.Write(buffersend, 0, buffersend.Length);
                             DateTime dtStart = DateTime.Now;
@@ -200,7 +197,6 @@ namespace windows_podutility.Classes
                             Response response = null;
                             if (bytesRead.Any())
                             {
-                                var _read = Encoding.ASCII.GetString(bytesRead.Skip(2).Take(bytesRead.Length).ToArray());
                                 response = Response.BytesToResponse(bytesRead);
                             }
                             if (response != null)
@@ -239,7 +235,7 @@ namespace windows_podutility.Classes
 
                             if (stopProjection)
                             {
-                                var buffersend = Request.RequestToBytes(new Request(2801, null));
+                                var buffersend = Request.RequestToBytes(new Request((short)PodCommand.StopProjection, null));
                                 serialPort.Write(buffersend, 0, buffersend.Length);
                                 logger.Info($"Sent StopProjection to {portName}");
                                 DateTime dtStart = DateTime.Now;
@@ -267,12 +263,10 @@ namespace windows_podutility.Classes
                                 Response response = null;
                                 if (bytesRead.Any())
                                 {
-                                    var _read = Encoding.ASCII.GetString(bytesRead.Skip(2).Take(bytesRead.Length).ToArray());
                                     response = Response.BytesToResponse(bytesRead);
                                 }
-                                var result = response;
-                                if (result != null)
-                                    logger.Info($"{PodCommand.StopProjection}\t" + $"Result:{result.Code}\t{PodFunc.GetEnumNameFromValue(result.Code)}");
+                                if (response != null)
+                                    logger.Info($"{PodCommand.StopProjection}\t" + $"Result:{response.Code}\t{PodFunc.GetEnumNameFromValue(response.Code)}");
 
                             }
                             else
@@ -475,7 +469,6 @@ namespace windows_podutility.Classes
                 {
                     if(managementBaseObject != null)
                     {
-                        managementBaseObject.GetPropertyValue("Name");
                         if (Regex.IsMatch(managementBaseObject.GetPropertyValue("Name").ToString(), Regex.Escape(portName) + @"\b"))
                         {
                             if ((((string[])managementBaseObject.GetPropertyValue("HardwareID")).Any(p => podVIDPIDs.Any(i => p.Contains(i))) == false))
@@ -512,14 +505,13 @@ namespace windows_podutility.Classes
         {
             logger.Info($"Start check if created comport VID、PID is pod: {portName}");
             bool result = false;
-            string podVIDPID = targetVIDPID;
             foreach (ManagementBaseObject managementBaseObject in managementObjectCollection)
             {
                 try
                 {
                     if (Regex.IsMatch(managementBaseObject.GetPropertyValue("Name").ToString(), Regex.Escape(portName) + @"\b"))
                     {
-                        if ((((string[])managementBaseObject.GetPropertyValue("HardwareID")).Any(p => p.Contains(podVIDPID)) == false))
+                        if ((((string[])managementBaseObject.GetPropertyValue("HardwareID")).Any(p => p.Contains(targetVIDPID)) == false))
                         {
                             result = false;
                             logger.Info("Isn't pod VID、PID");
@@ -715,7 +707,6 @@ namespace windows_podutility.Classes
                                 List<bool> results = new List<bool>();
                                 foreach (PodCommand pc in podCommands)
                                 {
-                                    var content = string.Empty;
                                     var buffersend = Request.RequestToBytes(new Request((short)pc, null));
                                     serialPort.Write(buffersend, 0, buffersend.Length);
                                     DateTime dtStart = DateTime.Now;
@@ -742,7 +733,6 @@ namespace windows_podutility.Classes
                                     Response response = null;
                                     if (bytesRead.Any())
                                     {
-                                        var _read = Encoding.ASCII.GetString(bytesRead.Skip(2).Take(bytesRead.Length).ToArray());
                                         response = Response.BytesToResponse(bytesRead);
                                     }
                                     if (response != null)
@@ -779,7 +769,7 @@ namespace windows_podutility.Classes
                                 {
                                     Pod pod = new Pod(serialPort, podInfos[PodCommand.GetSerialName], podInfos[PodCommand.GetFWModel], podInfos[PodCommand.GetFWVersion], podInfos[PodCommand.GetMacAddr]);
 
-                                    var buffersend = Request.RequestToBytes(new Request(2801, null));
+                                    var buffersend = Request.RequestToBytes(new Request((short)PodCommand.StopProjection, null));
                                     serialPort.Write(buffersend, 0, buffersend.Length);
                                     DateTime dtStart = DateTime.Now;
                                     byte[] bytesRead = new byte[] { };
@@ -805,12 +795,10 @@ namespace windows_podutility.Classes
                                     Response response = null;
                                     if (bytesRead.Any())
                                     {
-                                        var _read = Encoding.ASCII.GetString(bytesRead.Skip(2).Take(bytesRead.Length).ToArray());
                                         response = Response.BytesToResponse(bytesRead);
                                     }
-                                    var result = response;
-                                    if (result != null)
-                                        logger.Info($"{PodCommand.StopProjection}\t" + $"Result:{result.Code}\t{PodFunc.GetEnumNameFromValue(result.Code)}");
+                                    if (response != null)
+                                        logger.Info($"{PodCommand.StopProjection}\t" + $"Result:{response.Code}\t{PodFunc.GetEnumNameFromValue(response.Code)}");
                                     Pods.Add(pod);
                                 }
                                 if (serialPort.IsOpen)
@@ -887,7 +875,6 @@ namespace windows_podutility.Classes
 
         public static async Task<Response> _FastResponse(SerialPort serialPort, PodCommand requestEnum, int millisecondsTimeout = 2000, string content = "")
         {
-            DateTime startTime = DateTime.Now;
             Request request = new Request((short)requestEnum, content);
             string sLog = $"[PodManager][FastResponse]{serialPort.PortName},{request.Code}";
             if (request.Content != string.Empty)
@@ -1013,8 +1000,7 @@ namespace windows_podutility.Classes
                     //不需要讀回傳值
                     try
                     {
-                        byte[] readBuffer = new byte[] { };
-                        readBuffer = new byte[serialPort.BytesToRead];
+                        byte[] readBuffer = new byte[serialPort.BytesToRead];
                         serialPort.Read(readBuffer, 0, readBuffer.Length);
                         if (readBuffer.Any())
                         {
