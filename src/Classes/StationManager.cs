@@ -68,7 +68,6 @@ namespace windows_podutility.Classes
 
         public static void ManualInput(string ip, string ssid, string pwd, string wifisec)
         {
-            Stations = null;
             Stations = new List<Station>();
             Stations.Add(new Station());
             Stations[0].target_addr = ip;
